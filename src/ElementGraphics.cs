@@ -1,0 +1,262 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Autodesk.DesignScript.Runtime;
+using Revit.Elements;
+using Revit.Elements.Views;
+using Revit.GeometryConversion;
+using Revit.GeometryReferences;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using RevitServices.Persistence;
+using RevitServices.Transactions;
+using Dynamo.Graph.Nodes;
+using Element = Revit.Elements.Element;
+using View = Autodesk.Revit.DB.View;
+
+
+namespace QuasarII
+{
+    public class ElementGraphics
+    {
+
+        private ElementGraphics()
+        {
+        }
+
+        /// <summary>
+        /// A node which that copy filters from one view and apply it to another view
+        /// </summary>
+        /// <param name="FromView">The source view</param>
+        /// <param name="ToViews">The destination views</param>
+
+        [IsVisibleInDynamoLibrary(true)]
+        public static List<Element> CopyFiltersFromView(Revit.Elements.Views.View FromView, List<Revit.Elements.Views.View> ToViews)
+        {
+            // The three lists are filled in step and stay index-aligned, so the Zip calls below
+            // pair each filter with its own settings and visibility.
+            var filterIds = new List<ElementId>();
+            var overrideSettings = new List<OverrideGraphicSettings>();
+            var visibility = new List<bool>();
+            var resault = new List<Element>();
+
+            var view = FromView.InternalElement as View;
+
+            foreach (var filterId in view.GetFilters())
+            {
+                filterIds.Add(filterId);
+                overrideSettings.Add(view.GetFilterOverrides(filterId));
+                visibility.Add(view.GetFilterVisibility(filterId));
+            }
+
+            // One transaction covers every target view; nothing is written before all source data
+            // has been read.
+            TransactionManager.Instance.EnsureInTransaction(DocumentManager.Instance.CurrentDBDocument);
+
+            foreach (var ToView in ToViews)
+            {
+
+                var view2 = ToView.InternalElement as View;
+
+                // SetFilterOverrides on a view that lacks the filter is expected to add it, so the
+                // overrides are applied before the visibility.
+                foreach (var (filterId, settings) in filterIds.Zip(overrideSettings, Tuple.Create))
+                {
+                    view2.SetFilterOverrides(filterId, settings);
+                }
+
+                foreach (var (filterId, vis) in filterIds.Zip(visibility, Tuple.Create))
+                {
+                    view2.SetFilterVisibility(filterId, vis);
+                }
+
+                // The input wrapper is returned as given, so the output order matches ToViews.
+                resault.Add(ToView);
+
+            }
+
+            // End the transaction for ToViews
+            TransactionManager.Instance.TransactionTaskDone();
+            return resault;
+        }
+
+        /// <summary>
+        /// A node which that hide/unhide a list of elements in a list of view
+        /// </summary>
+        /// <param name="Elements">Revit elements that needs to be hid/unhid</param>
+        /// <param name="Views">The views HideUnhideElementsInView will operate on</param>
+        /// <param name="HideUnhide">Defines if we need to hide or unhide the elements.</param>
+
+        [IsVisibleInDynamoLibrary(true)]
+        public static string HideUnhideElementsInViews(List<Element> Elements, List<Element> Views, bool HideUnhide)
+        {
+            //Instantiate new list to store IDs
+            var Ids = new List<ElementId>();
+
+            // The following code hid/Unhides the elements in selected Views
+            TransactionManager.Instance.EnsureInTransaction(DocumentManager.Instance.CurrentDBDocument);
+
+            // All ids are gathered first so each view gets a single hide or unhide call for the
+            // whole set.
+            foreach (var element in Elements) //loop that iterate throw user selected elements
+            {
+                var TempEle = element.InternalElement; //convert element to native revit element
+                Ids.Add(TempEle.Id); // grab ids and add it to a list
+            }
+
+            foreach (var element in Views) //loop that iterate throw user selected views
+            {
+                // True hides and false unhides; the same id list is used for every view.
+                if (HideUnhide)
+                {
+                    var view = element.InternalElement as View; // grab views and convert them to native revit views
+                    view.HideElements(Ids);
+                }
+                else
+                {
+                    var view = element.InternalElement as View; // grab views and convert them to native revit views
+                    view.UnhideElements(Ids);
+                }
+            }
+
+            TransactionManager.Instance.TransactionTaskDone();
+
+            // Report back results. Beautiful. 
+            var message = $"{Elements.Count} Element(s), {(HideUnhide ? "Hid" : "Unhid")} in {Views.Count} View(s).";
+            return message;
+
+        }
+
+        /// <summary>
+        /// A node which that hide/unhide Grid and levels in a view
+        /// </summary>
+        /// <param name="Hide">Defines if we need to hide or unhide the grids and levels.</param>
+        [IsVisibleInDynamoLibrary(true)]
+        public static string HideUnhideLinkLevelGrid(bool Hide)
+        {
+            // The filter is found by this exact name, so renaming it here leaves the filter made
+            // on earlier runs unused and builds a second one.
+            var FilterName = "LinkLevelGrid_QuasarIIPackage";
+            var Doc = DocumentManager.Instance.CurrentDBDocument;
+            var View = Doc.ActiveView;
+            bool SkipVisFilter = false;
+            // Filter visibility is the inverse of Hide: true hides the matching elements by making
+            // the filter not visible.
+            var visual = Hide ? false : true;
+
+            TransactionManager.Instance.EnsureInTransaction(Doc);
+
+            //Check for the filter
+            var Exciting_Filters = new FilteredElementCollector(Doc).OfClass(typeof(FilterElement)).ToElements() as List<Autodesk.Revit.DB.Element>;
+            var view_Filters = View.GetFilters();
+
+            var view_FiltersName = new List<string>();
+            foreach (ElementId aFilter in view_Filters)
+            {
+                view_FiltersName.Add(Doc.GetElement(aFilter).Name.ToString());
+            }
+
+            // Both branches set SkipVisFilter, so a filter with this name in the document is
+            // reused and a new one is only created when none exists.
+            foreach (var aFilter in Exciting_Filters)
+            {
+                if (FilterName == aFilter.Name.ToString() && !view_FiltersName.Contains(FilterName))
+                {
+                    View.AddFilter(aFilter.Id);
+                    View.SetFilterVisibility(aFilter.Id, visual);
+
+                    SkipVisFilter = true;
+                }
+
+                if (FilterName == aFilter.Name.ToString() && view_FiltersName.Contains(FilterName))
+                {
+                    View.SetFilterVisibility(aFilter.Id, visual); 
+
+                    SkipVisFilter = true;
+                }
+            }
+
+            // create a new filter if no filter is found
+
+            if (SkipVisFilter == false)
+            {
+                //Filtering Grids and Levels
+                var Grids = new FilteredElementCollector(Doc).OfClass(typeof(Autodesk.Revit.DB.Grid)).ToElements() as List<Autodesk.Revit.DB.Element>;
+                var Levels = new FilteredElementCollector(Doc).OfClass(typeof(Autodesk.Revit.DB.Level)).ToElements() as List<Autodesk.Revit.DB.Element>;
+
+                // First() throws when the document has no grids or no levels, so at least one of
+                // each is required.
+                var Gid_Lev = new List<ElementId>
+                { Grids.First().Category.Id, Levels.First().Category.Id }; // gather Grids and Levels categories
+
+                var TypeID1 = new HashSet<ElementId>();
+                var TypeID2 = new HashSet<ElementId>();
+
+                // Zip stops at the shorter list, so with three grids and five levels only three of
+                // each have their type ids collected.
+                foreach ((var grid, var level) in Grids.Zip(Levels, Tuple.Create))
+                {
+                    TypeID1.Add(grid.GetTypeId()); //find grid type id and add to hash set
+                    TypeID2.Add(level.GetTypeId()); //find level type id and add to hash set		
+                }
+
+                //Renaming the types 
+
+                var SelectedEle1 = new List<Autodesk.Revit.DB.Element>();
+                var SelectedEle2 = new List<Autodesk.Revit.DB.Element>();
+                var AllSelectedEle = new List<Autodesk.Revit.DB.Element>();
+
+                // Zip again stops at the shorter set, so grid and level types are only gathered in
+                // equal numbers.
+                foreach ((var id1, var id2) in TypeID1.Zip(TypeID2, Tuple.Create))
+                {
+                    SelectedEle1.Add(Doc.GetElement(id1)); //get grid types by id 
+                    SelectedEle2.Add(Doc.GetElement(id2)); //get level types by id	
+                }
+
+                AllSelectedEle.AddRange(SelectedEle1);
+                AllSelectedEle.AddRange(SelectedEle2);
+
+                // Types already carrying the suffix are left alone, so repeated runs do not stack
+                // "_quasar2".
+                foreach (var ele in AllSelectedEle)
+                {
+                    if (!ele.LookupParameter("Type Name").AsString().Contains("_quasar2"))
+                    {
+                        ele.Name = ele.LookupParameter("Type Name").AsString() + "_quasar2";
+                    }
+                }
+
+                var filterRules = new List<FilterRule>();
+
+                var parameterId = AllSelectedEle.First().LookupParameter("Type Name").Id;
+
+                // The rule keeps elements whose type name does not end with "_quasar2", so only
+                // the renamed types escape the filter's visibility.
+                var filterRule = ParameterFilterRuleFactory.CreateNotEndsWithRule(parameterId, "_quasar2", false);
+                filterRules.Add(filterRule);
+
+                var parameterFilter = new ElementParameterFilter(filterRules);
+                // The filter is scoped to the grid and level categories taken from the first grid
+                // and level.
+                var FinalFilter = ParameterFilterElement.Create(Doc, FilterName, Gid_Lev, parameterFilter);
+
+                var NewOvr = new OverrideGraphicSettings();
+
+                // Default overrides are applied so the filter has no graphic effect beyond its
+                // visibility.
+                View.SetFilterOverrides(FinalFilter.Id, NewOvr);
+                View.SetFilterVisibility(FinalFilter.Id, visual);
+            }
+
+            TransactionManager.Instance.TransactionTaskDone();
+
+            // The message is based on visual, which is the inverse of Hide.
+            var message = (visual ? "Unhid Grids & Levels." : "Hid Grids & Levels.");
+
+            return message;
+
+        }
+    }
+}// end of namespace
