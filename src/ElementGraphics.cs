@@ -193,11 +193,13 @@ namespace QuasarII
                 var TypeID1 = new HashSet<ElementId>();
                 var TypeID2 = new HashSet<ElementId>();
 
-                // Zip stops at the shorter list, so with three grids and five levels only three of
-                // each have their type ids collected.
-                foreach ((var grid, var level) in Grids.Zip(Levels, Tuple.Create))
+                // Every grid and every level has its type id collected.
+                foreach (var grid in Grids)
                 {
                     TypeID1.Add(grid.GetTypeId()); //find grid type id and add to hash set
+                }
+                foreach (var level in Levels)
+                {
                     TypeID2.Add(level.GetTypeId()); //find level type id and add to hash set		
                 }
 
@@ -207,11 +209,13 @@ namespace QuasarII
                 var SelectedEle2 = new List<Autodesk.Revit.DB.Element>();
                 var AllSelectedEle = new List<Autodesk.Revit.DB.Element>();
 
-                // Zip again stops at the shorter set, so grid and level types are only gathered in
-                // equal numbers.
-                foreach ((var id1, var id2) in TypeID1.Zip(TypeID2, Tuple.Create))
+                // Every grid type and every level type is gathered.
+                foreach (var id1 in TypeID1)
                 {
                     SelectedEle1.Add(Doc.GetElement(id1)); //get grid types by id 
+                }
+                foreach (var id2 in TypeID2)
+                {
                     SelectedEle2.Add(Doc.GetElement(id2)); //get level types by id	
                 }
 

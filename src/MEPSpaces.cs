@@ -82,10 +82,9 @@ namespace QuasarII
                         if (geoSol != null)
                         {
                             XYZ sol = geoSol.ComputeCentroid();
-                            // X and Y are the offset from the location to the centroid, but Z is
-                            // the location's own height, not an offset, so a space at Z = 10 moves
-                            // up by 10.
-                            XYZ moveVector = new XYZ(sol.X - basePt.X, sol.Y - basePt.Y, basePt.Z);
+                            // X and Y are the offset from the location to the centroid; centring is
+                            // in plan, so Z stays.
+                            XYZ moveVector = new XYZ(sol.X - basePt.X, sol.Y - basePt.Y, 0);
                             space.Location.Move(moveVector);
 
                             copied.Add(space.ToDSType(true));

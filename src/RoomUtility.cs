@@ -67,9 +67,8 @@ namespace QuasarII
                         {
                             // Calculate the centroid of the solid
                             XYZ sol = geoSol.ComputeCentroid();
-                            // X and Y move to the solid centroid, while Z is the location height
-                            // itself, so a room at Z = 10 moves up by 10.
-                            XYZ moveVector = new XYZ(sol.X - basePt.X, sol.Y - basePt.Y, basePt.Z);
+                            // X and Y move to the solid centroid; centring is in plan, so Z stays.
+                            XYZ moveVector = new XYZ(sol.X - basePt.X, sol.Y - basePt.Y, 0);
                             room.Location.Move(moveVector);
 
                             // Only rooms actually moved are returned.

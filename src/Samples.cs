@@ -45,14 +45,14 @@ namespace QuasarII
         public static List<Rectangle> RectangularGrid(int xCount = 5, int yCount = 5)
         {
             // Rows step in Y and columns in X, both starting at 1, e.g. xCount=2, yCount=3 gives
-            // centres (1..3, 1) and (1..3, 2).
+            // centres (1..2, 1), (1..2, 2) and (1..2, 3).
             double incrementX = 0; double incrementY = 0;
             List<Rectangle> rectangles = new List<Rectangle>();
-            for (int i = 0; i < xCount; i++)
+            for (int i = 0; i < yCount; i++)
             {
                 incrementY += 1;
                 incrementX = 0;
-                for (int j = 0; j < yCount; j++)
+                for (int j = 0; j < xCount; j++)
                 {
                     incrementX += 1;
                     Point basePoint = Point.ByCoordinates(incrementX, incrementY);

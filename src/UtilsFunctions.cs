@@ -148,8 +148,8 @@ namespace QuasarII
             Dictionary<ElementId, ElementId> levelViewDict = new Dictionary<ElementId, ElementId>();
             List<View> views = new List<View>();
 
-            // Levels are taken in collector order, and each one receives the same first qualifying
-            // plan view rather than a view tied to that level.
+            // Levels are taken in collector order, and each one receives the first qualifying plan
+            // view of that level.
             List<Autodesk.Revit.DB.Element> levels = new FilteredElementCollector(doc)
                 .OfClass(typeof(Autodesk.Revit.DB.Level))
                 .ToList();
@@ -175,9 +175,9 @@ namespace QuasarII
             {
                 foreach (View view in views)
                 {
-                    // The break after the first assignment means every level maps to views[0], and
-                    // a level is left out entirely when no plan view exists.
-                    if (levelViewDict.ContainsKey(lvl.Id) == false)
+                    // The break after the first assignment keeps the first plan view of the level,
+                    // and a level is left out entirely when it has no plan view.
+                    if (levelViewDict.ContainsKey(lvl.Id) == false && view.GenLevel.Id == lvl.Id)
                     {
                         levelViewDict[lvl.Id] = view.Id;
                         break;
@@ -196,15 +196,15 @@ namespace QuasarII
         public static double DocUnitDivider()
         {
             Document doc = DocumentManager.Instance.CurrentDBDocument;
-            // Imperial display units return 304.8 (millimetres per foot), and any other unit
-            // system returns 1.
+            // Revit works in feet: imperial offsets are typed in feet and return 1, and metric
+            // offsets are typed in millimetres and return 304.8 (millimetres per foot).
             if (doc.DisplayUnitSystem == DisplayUnit.IMPERIAL)
             {
-                return 304.8;
+                return 1;
             }
             else
             {
-                return 1;
+                return 304.8;
             }
         }
 

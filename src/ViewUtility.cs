@@ -93,16 +93,17 @@ namespace QuasarII
             // Get vft
             ViewFamilyType vft = viewFamilyType.InternalElement as Autodesk.Revit.DB.ViewFamilyType;
 
-            // Zip stops at the shorter list, so extra names or rooms are ignored, and dropping an
-            // unqualified room shifts every later name onto the wrong room.
-            foreach (var roomNamePair in qualRooms.Zip(Names, Tuple.Create))
+            // Zip stops at the shorter list, so extra names or rooms are ignored; the name of a
+            // dropped room is dropped with it, so each name stays with its own room.
+            TransactionManager.Instance.EnsureInTransaction(doc);
+            foreach (var roomNamePair in qualRooms.Zip(Names.Where((name, i) => i < Rooms.Count && qualRooms.Contains(Rooms[i].InternalElement)), Tuple.Create))
             {
 
                 // Create a View
                 View newView = ViewPlan.Create(doc, vft.Id, roomNamePair.Item1.LevelId);
 
-                // Offset is divided by DocUnitDivider, so with imperial display units 304.8
-                // becomes 1 internal foot; otherwise the value is used as given in internal units.
+                // Offset is divided by DocUnitDivider, so with metric display units 304.8 mm
+                // becomes 1 internal foot; imperial offsets are used as given in feet.
                 newView.CropBox = UtilsFunctions.CreateBoundingBox(roomNamePair.Item1.get_BoundingBox(null), Offset / UtilsFunctions.DocUnitDivider());
                 newView.Scale = Scale;
                 // The crop box is applied only once CropBoxActive is true, and hiding it keeps the
@@ -119,6 +120,7 @@ namespace QuasarII
                 detailLevelParam.Set(1);
                 dynViews.Add(newView.ToDSType(true));
             }
+            TransactionManager.Instance.TransactionTaskDone();
             return dynViews;
 
         }
@@ -148,7 +150,8 @@ namespace QuasarII
             // loop.
             TransactionManager.Instance.EnsureInTransaction(doc);
 
-            foreach (var roomNamePair in qualRooms.Zip(Names, Tuple.Create))
+            // The name of a dropped room is dropped with it, so each name stays with its own room.
+            foreach (var roomNamePair in qualRooms.Zip(Names.Where((name, i) => i < Rooms.Count && qualRooms.Contains(Rooms[i].InternalElement)), Tuple.Create))
             {
                 View3D newView = View3D.CreateIsometric(doc, vft.Id);
                 // The section box uses the room's world-aligned bounding box grown by the offset
@@ -195,6 +198,7 @@ namespace QuasarII
                 {3, "D"}
             };
 
+            TransactionManager.Instance.EnsureInTransaction(doc);
             foreach (Autodesk.Revit.DB.Architecture.Room qualRoom in qualRooms)
             {
                 List<Element> elevationByRoom = new List<Element>();
@@ -235,6 +239,7 @@ namespace QuasarII
                 }
                 dynViews.Add(elevationByRoom);
             }
+            TransactionManager.Instance.TransactionTaskDone();
             return dynViews;
 
         }

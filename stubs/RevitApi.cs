@@ -417,6 +417,7 @@ namespace Autodesk.Revit.DB
 
         public ViewType ViewType { get; }
         public bool IsTemplate { get; set; }
+        public Level GenLevel { get; set; }
         public BoundingBoxXYZ CropBox { get; set; }
         public bool CropBoxActive { get; set; }
         public bool CropBoxVisible { get; set; } = true;
@@ -469,7 +470,7 @@ namespace Autodesk.Revit.DB
         public static ViewPlan Create(Document document, ElementId viewFamilyTypeId, ElementId levelId)
         {
             document.EnsureModifiable();
-            return new ViewPlan(document) { LevelId = levelId, TypeId = viewFamilyTypeId };
+            return new ViewPlan(document) { LevelId = levelId, GenLevel = document.GetElement(levelId) as Level, TypeId = viewFamilyTypeId };
         }
     }
 

@@ -246,6 +246,121 @@ namespace QuasarII.Tests
         }
 
         [Fact]
+        public void HideUnhideLinkLevelGridHidesOnlyTheLinkedGridsAndLevels()
+        {
+            var doc = Model.Current();
+            doc.ActiveView = new ViewPlan(doc);
+            var types = new[] { new ElementType(doc) { Name = "Grid A" }, new ElementType(doc) { Name = "Grid B" }, new ElementType(doc) { Name = "Level Head" } };
+            var own = new Autodesk.Revit.DB.Element[] { new Grid(doc) { TypeId = types[0].Id }, new Grid(doc) { TypeId = types[1].Id }, new Level(doc) { TypeId = types[2].Id } };
+            var link = new Document();
+            var linked = new Grid(link) { TypeId = new ElementType(link) { Name = "Grid A" }.Id };
+
+            Assert.Equal("Hid Grids & Levels.", ElementGraphics.HideUnhideLinkLevelGrid(true));
+
+            Assert.Equal(new[] { "Grid A_quasar2", "Grid B_quasar2", "Level Head_quasar2" }, types.Select(t => t.LookupParameter("Type Name").AsString()));
+            var filter = (ParameterFilterElement)Assert.Single(new FilteredElementCollector(doc).OfClass(typeof(FilterElement)));
+            Assert.Equal("LinkLevelGrid_QuasarIIPackage", filter.Name);
+            Assert.False(doc.ActiveView.GetFilterVisibility(filter.Id));
+            Assert.DoesNotContain(own, e => filter.GetElementFilter().PassesFilter(e));
+            Assert.True(filter.GetElementFilter().PassesFilter(linked));
+
+            doc.ActiveView = new ViewPlan(doc);
+            Assert.Equal("Unhid Grids & Levels.", ElementGraphics.HideUnhideLinkLevelGrid(false));
+            Assert.Single(new FilteredElementCollector(doc).OfClass(typeof(FilterElement)));
+            Assert.True(doc.ActiveView.GetFilterVisibility(filter.Id));
+        }
+
+        [Fact]
+        public void CenterSpaceMovesTheSpaceToItsCentreInPlan()
+        {
+            var doc = Model.Current();
+            var space = new Space(doc) { Location = new LocationPoint(new XYZ(1, 1, 10)), Box = Model.Box(0, 0, 10, 4, 6, 13) };
+
+            var moved = MEPSpaces.CenterSpace(new List<Element> { space.ToDSType(true) });
+
+            Assert.Equal(new[] { space }, moved.Select(e => e.InternalElement));
+            Assert.Equal(new XYZ(2, 3, 10), ((LocationPoint)space.Location).Point);
+        }
+
+        [Fact]
+        public void CenterRoomMovesTheRoomToItsCentreInPlan()
+        {
+            var doc = Model.Current();
+            var room = Model.PlacedRoom(doc, "Office", Model.Box(0, 0, 10, 4, 6, 13));
+
+            var moved = RoomUtility.CenterRoom(new List<Revit.Elements.Room> { (Revit.Elements.Room)room.ToDSType(true) });
+
+            Assert.Equal(new[] { room }, moved.Select(e => e.InternalElement));
+            Assert.Equal(new XYZ(2, 3, 10), ((LocationPoint)room.Location).Point);
+        }
+
+        /// <summary>A placed room, an unplaced one and a second placed one, on one level.</summary>
+        private static List<Revit.Elements.Room> ThreeRooms(Document doc, Level level) => new[]
+        {
+            Model.PlacedRoom(doc, "A", Model.Box(0, 0, 0, 4, 4, 3), level),
+            new Room(doc) { LevelId = level.Id },
+            Model.PlacedRoom(doc, "C", Model.Box(10, 0, 0, 12, 4, 3), level)
+        }.Select(r => (Revit.Elements.Room)r.ToDSType(true)).ToList();
+
+        [Fact]
+        public void CreatePlanViewsByRoomsCropsANamedPlanToEachRoomWithTheOffsetInMillimetres()
+        {
+            var doc = Model.Current();
+            doc.DisplayUnitSystem = DisplayUnit.METRIC;
+            var level = new Level(doc);
+            var rooms = ThreeRooms(doc, level);
+
+            var views = ViewUtility.CreatePlanViewsByRooms(rooms, new List<string> { "a", "b", "c" }, new ViewFamilyType(doc).ToDSType(true), 50, 304.8)
+                .Select(v => (ViewPlan)v.InternalElement).ToList();
+
+            Assert.Equal(new[] { "a", "c" }, views.Select(v => v.Name));
+            Assert.Equal((new XYZ(9, -1, -1), new XYZ(13, 5, 4)), (views[1].CropBox.Min, views[1].CropBox.Max));
+            Assert.All(views, v => Assert.Equal((level, 50, true, false, 1), (v.GenLevel, v.Scale, v.CropBoxActive, v.CropBoxVisible, v.DetailLevel)));
+            Assert.False(doc.IsModifiable);
+        }
+
+        [Fact]
+        public void CreateThreeDViewsByRoomsBoxesANamedViewToEachRoomWithTheOffsetInFeet()
+        {
+            var doc = Model.Current();
+            doc.DisplayUnitSystem = DisplayUnit.IMPERIAL;
+            var rooms = ThreeRooms(doc, new Level(doc));
+
+            var views = ViewUtility.CreateThreeDViewsByRooms(rooms, new List<string> { "a", "b", "c" }, new ViewFamilyType(doc).ToDSType(true), 50, 2)
+                .Select(v => (View3D)v.InternalElement).ToList();
+
+            Assert.Equal(new[] { "a", "c" }, views.Select(v => v.Name));
+            Assert.Equal((new XYZ(8, -2, -2), new XYZ(14, 6, 5)), (views[1].GetSectionBox().Min, views[1].GetSectionBox().Max));
+        }
+
+        [Fact]
+        public void CreateElevationsByRoomsMakesFourElevationsInThePlanOfTheRoomLevel()
+        {
+            var doc = Model.Current();
+            var ground = new Level(doc);
+            var upper = new Level(doc);
+            new ViewPlan(doc) { GenLevel = ground };
+            var upperPlan = new ViewPlan(doc) { GenLevel = upper };
+            var room = Model.PlacedRoom(doc, "Office", Model.Box(0, 0, 10, 4, 4, 13), upper);
+
+            var elevations = Assert.Single(ViewUtility.CreateElevationsByRooms(new List<Revit.Elements.Room> { (Revit.Elements.Room)room.ToDSType(true) }, new ViewFamilyType(doc).ToDSType(true), 50, 0))
+                .Select(v => (ViewSection)v.InternalElement).ToList();
+
+            Assert.Equal(new[] { "6_Office - A", "6_Office - B", "6_Office - C", "6_Office - D" }, elevations.Select(v => v.Name));
+            Assert.All(elevations, v => Assert.Equal((upperPlan.Id, 50), (v.PlanViewId, v.Scale)));
+        }
+
+        [Fact]
+        public void RectangularGridLaysXCountCellsAlongXAndYCountAlongY()
+        {
+            var cells = Samples.RectangularGrid(2, 3);
+
+            Assert.Equal(2, cells.Select(c => c.Points.Average(p => p.X)).Distinct().Count());
+            Assert.Equal(3, cells.Select(c => c.Points.Average(p => p.Y)).Distinct().Count());
+            Assert.All(cells, c => Assert.Equal((1, 1), (c.Width, c.Height)));
+        }
+
+        [Fact]
         public void SamplesAddMultiplyAndBuildACube()
         {
             var plane = Autodesk.DesignScript.Geometry.Plane.ByOriginNormal(Autodesk.DesignScript.Geometry.Point.ByCoordinates(0, 0), Autodesk.DesignScript.Geometry.Vector.ZAxis());
