@@ -612,7 +612,6 @@ namespace Autodesk.Revit.DB
 
     public class ParameterFilterElement : FilterElement
     {
-        private ICollection<ElementId> categories;
         private ElementFilter filter;
 
         private ParameterFilterElement(Document document) : base(document) { }
@@ -620,10 +619,8 @@ namespace Autodesk.Revit.DB
         public static ParameterFilterElement Create(Document document, string name, ICollection<ElementId> categories, ElementFilter elementFilter)
         {
             document.EnsureModifiable();
-            return new ParameterFilterElement(document) { Name = name, categories = categories.ToList(), filter = elementFilter };
+            return new ParameterFilterElement(document) { Name = name, filter = elementFilter };
         }
-
-        public ICollection<ElementId> GetCategories() => categories.ToList();
 
         public ElementFilter GetElementFilter() => filter;
     }
