@@ -6,6 +6,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using QuasarII;
 using RevitServices.Persistence;
+using static Revit.Elements.ElementWrapper;
 
 var doc = new Document();
 var level = new Level(doc) { Name = "Level 1" };
@@ -17,7 +18,7 @@ var office = new Room(doc)
     Box = new BoundingBoxXYZ { Min = new XYZ(0, 0, 0), Max = new XYZ(10, 8, 3) }
 };
 new Room(doc) { Name = "Store", Number = "102", LevelId = level.Id };
-new RoomTag(doc, plan, office, new XYZ(9, 7, 0));
+var officeTag = new RoomTag(doc, plan, office, new XYZ(9, 7, 0));
 DocumentManager.Instance.CurrentDBDocument = doc;
 
 var byStatus = RoomUtility.CollectRoomsByStatus();
@@ -26,7 +27,7 @@ foreach (var status in byStatus)
     Console.WriteLine($"CollectRoomsByStatus {status.Key}: {string.Join(", ", status.Value.Select(r => r.InternalElement.Name))}");
 }
 
-var tags = RoomUtility.RoomTagToRoom(ViewUtility.ActiveView(), new());
+var tags = RoomUtility.RoomTagToRoom(ViewUtility.ActiveView(), new() { officeTag.ToDSType(true) });
 foreach (var tag in tags)
 {
     var point = ((LocationPoint)tag.InternalElement.Location).Point;

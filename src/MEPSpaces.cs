@@ -120,7 +120,7 @@ namespace QuasarII
             // meant to ensure.
             foreach (SpaceTag i in elements)
             {
-                if (i.Space != null && view.InternalElement.Id == i.View.Id)
+                if (i.Space != null && view.InternalElement.Id == i.View.Id && SpaceTags.Any(t => t.InternalElement.Id == i.Id))
                 {
                     LocationPoint SpaceTagLocation = i.Location as LocationPoint;
                     LocationPoint SpaceLocation = i.Space.Location as LocationPoint;
@@ -159,9 +159,9 @@ namespace QuasarII
                 var RmNum = space.LookupParameter("Room Number").AsString();
                 var RmName = space.LookupParameter("Room Name").AsString();
 
-                // Empty room values are skipped so a space not inside a room keeps its current
-                // name and number.
-                if (RmName != "" && RmNum != "")
+                // Empty or missing room values are skipped so a space not inside a room keeps its
+                // current name and number.
+                if (!string.IsNullOrEmpty(RmName) && !string.IsNullOrEmpty(RmNum))
                 {
                     space.Name = RmName;
                     space.Number = RmNum;

@@ -104,8 +104,9 @@ namespace QuasarII
             TransactionManager.Instance.EnsureInTransaction(doc);
             foreach (RoomTag i in elements)
             {
-                // Tags whose room is gone, or whose view differs from the input view, are skipped.
-                if (i.Room != null && view.InternalElement.Id == i.View.Id)
+                // Tags whose room is gone, whose view differs from the input view, or that are not
+                // in the input list are skipped.
+                if (i.Room != null && view.InternalElement.Id == i.View.Id && RoomTags.Any(t => t.InternalElement.Id == i.Id))
                 {
                     LocationPoint RoomTagLocation = i.Location as LocationPoint;
                     LocationPoint RoomLocation = i.Room.Location as LocationPoint;

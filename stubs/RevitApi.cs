@@ -724,15 +724,16 @@ namespace Autodesk.Revit.DB.Mechanical
     using Autodesk.Revit.DB.Architecture;
 
     /// <summary>
-    /// A space; its "Room Name" and "Room Number" are those of the placed room whose box holds its location point.
+    /// A space; its "Room Name" and "Room Number" are those of the placed room whose box holds its location point,
+    /// and have no value when no room holds it.
     /// </summary>
     public class Space : SpatialElement
     {
         public Space(Document document) : base(document)
         {
             Category = new Category(BuiltInCategory.OST_MEPSpaces);
-            Parameters.Add(new Parameter(BuiltInParameter.SPACE_ROOM_NAME, "Room Name", () => Room?.Name ?? ""));
-            Parameters.Add(new Parameter(BuiltInParameter.SPACE_ROOM_NUMBER, "Room Number", () => Room?.Number ?? ""));
+            Parameters.Add(new Parameter(BuiltInParameter.SPACE_ROOM_NAME, "Room Name", () => Room?.Name));
+            Parameters.Add(new Parameter(BuiltInParameter.SPACE_ROOM_NUMBER, "Room Number", () => Room?.Number));
         }
 
         public Zone Zone { get; internal set; }

@@ -120,12 +120,14 @@ namespace QuasarII.Tests
             var space = new Space(doc) { Location = new LocationPoint(new XYZ(2, 3, 0)), Box = Model.Box(0, 0, 0, 5, 5, 3) };
             var tag = new SpaceTag(doc, view, space, new XYZ(4, 4, 0));
             var elsewhere = new SpaceTag(doc, new ViewPlan(doc), space, new XYZ(4, 4, 0));
+            var unlisted = new SpaceTag(doc, view, space, new XYZ(4, 4, 0));
 
-            var moved = MEPSpaces.SpaceTagToSpace(view.ToDSType(true), new List<Element>());
+            var moved = MEPSpaces.SpaceTagToSpace(view.ToDSType(true), new List<Element> { tag.ToDSType(true), elsewhere.ToDSType(true) });
 
             Assert.Equal(new[] { tag }, moved.Select(e => e.InternalElement));
             Assert.Equal(new XYZ(2, 3, 0), PointOf(moved[0]));
             Assert.Equal(new XYZ(4, 4, 0), ((LocationPoint)elsewhere.Location).Point);
+            Assert.Equal(new XYZ(4, 4, 0), ((LocationPoint)unlisted.Location).Point);
         }
 
         [Fact]
@@ -151,12 +153,14 @@ namespace QuasarII.Tests
             var room = Model.PlacedRoom(doc, "Office", Model.Box(1, 1, 0, 5, 5, 3));
             var tag = new RoomTag(doc, view, room, new XYZ(4, 4, 0));
             var elsewhere = new RoomTag(doc, new ViewPlan(doc), room, new XYZ(4, 4, 0));
+            var unlisted = new RoomTag(doc, view, room, new XYZ(4, 4, 0));
 
-            var moved = RoomUtility.RoomTagToRoom(view.ToDSType(true), new List<Element>());
+            var moved = RoomUtility.RoomTagToRoom(view.ToDSType(true), new List<Element> { tag.ToDSType(true), elsewhere.ToDSType(true) });
 
             Assert.Equal(new[] { tag }, moved.Select(e => e.InternalElement));
             Assert.Equal(new XYZ(1, 1, 0), PointOf(moved[0]));
             Assert.Equal(new XYZ(4, 4, 0), ((LocationPoint)elsewhere.Location).Point);
+            Assert.Equal(new XYZ(4, 4, 0), ((LocationPoint)unlisted.Location).Point);
         }
 
         [Fact]
