@@ -39,7 +39,7 @@ namespace QuasarII
             var filterIds = new List<ElementId>();
             var overrideSettings = new List<OverrideGraphicSettings>();
             var visibility = new List<bool>();
-            var resault = new List<Element>();
+            var result = new List<Element>();
 
             var view = FromView.InternalElement as View;
 
@@ -57,28 +57,28 @@ namespace QuasarII
             foreach (var ToView in ToViews)
             {
 
-                var view2 = ToView.InternalElement as View;
+                var targetView = ToView.InternalElement as View;
 
                 // SetFilterOverrides on a view that lacks the filter is expected to add it, so the
                 // overrides are applied before the visibility.
                 foreach (var (filterId, settings) in filterIds.Zip(overrideSettings, Tuple.Create))
                 {
-                    view2.SetFilterOverrides(filterId, settings);
+                    targetView.SetFilterOverrides(filterId, settings);
                 }
 
                 foreach (var (filterId, vis) in filterIds.Zip(visibility, Tuple.Create))
                 {
-                    view2.SetFilterVisibility(filterId, vis);
+                    targetView.SetFilterVisibility(filterId, vis);
                 }
 
                 // The input wrapper is returned as given, so the output order matches ToViews.
-                resault.Add(ToView);
+                result.Add(ToView);
 
             }
 
             // End the transaction for ToViews
             TransactionManager.Instance.TransactionTaskDone();
-            return resault;
+            return result;
         }
 
         /// <summary>
@@ -101,8 +101,7 @@ namespace QuasarII
             // whole set.
             foreach (var element in Elements) //loop that iterate throw user selected elements
             {
-                var TempEle = element.InternalElement; //convert element to native revit element
-                Ids.Add(TempEle.Id); // grab ids and add it to a list
+                Ids.Add(element.InternalElement.Id); // grab ids of the native revit elements and add them to a list
             }
 
             foreach (var element in Views) //loop that iterate throw user selected views
@@ -123,8 +122,7 @@ namespace QuasarII
             TransactionManager.Instance.TransactionTaskDone();
 
             // Report back results. Beautiful. 
-            var message = $"{Elements.Count} Element(s), {(HideUnhide ? "Hid" : "Unhid")} in {Views.Count} View(s).";
-            return message;
+            return $"{Elements.Count} Element(s), {(HideUnhide ? "Hid" : "Unhid")} in {Views.Count} View(s).";
 
         }
 
@@ -143,25 +141,25 @@ namespace QuasarII
             bool SkipVisFilter = false;
             // Filter visibility is the inverse of Hide: true hides the matching elements by making
             // the filter not visible.
-            var visual = Hide ? false : true;
+            var visual = !Hide;
 
             TransactionManager.Instance.EnsureInTransaction(Doc);
 
             //Check for the filter
-            var Exciting_Filters = new FilteredElementCollector(Doc).OfClass(typeof(FilterElement)).ToElements() as List<Autodesk.Revit.DB.Element>;
+            var Existing_Filters = new FilteredElementCollector(Doc).OfClass(typeof(FilterElement)).ToElements();
             var view_Filters = View.GetFilters();
 
             var view_FiltersName = new List<string>();
             foreach (ElementId aFilter in view_Filters)
             {
-                view_FiltersName.Add(Doc.GetElement(aFilter).Name.ToString());
+                view_FiltersName.Add(Doc.GetElement(aFilter).Name);
             }
 
             // Both branches set SkipVisFilter, so a filter with this name in the document is
             // reused and a new one is only created when none exists.
-            foreach (var aFilter in Exciting_Filters)
+            foreach (var aFilter in Existing_Filters)
             {
-                if (FilterName == aFilter.Name.ToString() && !view_FiltersName.Contains(FilterName))
+                if (FilterName == aFilter.Name && !view_FiltersName.Contains(FilterName))
                 {
                     View.AddFilter(aFilter.Id);
                     View.SetFilterVisibility(aFilter.Id, visual);
@@ -169,7 +167,7 @@ namespace QuasarII
                     SkipVisFilter = true;
                 }
 
-                if (FilterName == aFilter.Name.ToString() && view_FiltersName.Contains(FilterName))
+                if (FilterName == aFilter.Name && view_FiltersName.Contains(FilterName))
                 {
                     View.SetFilterVisibility(aFilter.Id, visual); 
 
@@ -182,49 +180,49 @@ namespace QuasarII
             if (SkipVisFilter == false)
             {
                 //Filtering Grids and Levels
-                var Grids = new FilteredElementCollector(Doc).OfClass(typeof(Autodesk.Revit.DB.Grid)).ToElements() as List<Autodesk.Revit.DB.Element>;
-                var Levels = new FilteredElementCollector(Doc).OfClass(typeof(Autodesk.Revit.DB.Level)).ToElements() as List<Autodesk.Revit.DB.Element>;
+                var Grids = new FilteredElementCollector(Doc).OfClass(typeof(Autodesk.Revit.DB.Grid)).ToElements();
+                var Levels = new FilteredElementCollector(Doc).OfClass(typeof(Autodesk.Revit.DB.Level)).ToElements();
 
                 // First() throws when the document has no grids or no levels, so at least one of
                 // each is required.
-                var Gid_Lev = new List<ElementId>
+                var GridLevelCategories = new List<ElementId>
                 { Grids.First().Category.Id, Levels.First().Category.Id }; // gather Grids and Levels categories
 
-                var TypeID1 = new HashSet<ElementId>();
-                var TypeID2 = new HashSet<ElementId>();
+                var GridTypeIds = new HashSet<ElementId>();
+                var LevelTypeIds = new HashSet<ElementId>();
 
                 // Every grid and every level has its type id collected.
                 foreach (var grid in Grids)
                 {
-                    TypeID1.Add(grid.GetTypeId()); //find grid type id and add to hash set
+                    GridTypeIds.Add(grid.GetTypeId()); //find grid type id and add to hash set
                 }
                 foreach (var level in Levels)
                 {
-                    TypeID2.Add(level.GetTypeId()); //find level type id and add to hash set		
+                    LevelTypeIds.Add(level.GetTypeId()); //find level type id and add to hash set		
                 }
 
                 //Renaming the types 
 
-                var SelectedEle1 = new List<Autodesk.Revit.DB.Element>();
-                var SelectedEle2 = new List<Autodesk.Revit.DB.Element>();
-                var AllSelectedEle = new List<Autodesk.Revit.DB.Element>();
+                var GridTypes = new List<Autodesk.Revit.DB.Element>();
+                var LevelTypes = new List<Autodesk.Revit.DB.Element>();
+                var AllTypes = new List<Autodesk.Revit.DB.Element>();
 
                 // Every grid type and every level type is gathered.
-                foreach (var id1 in TypeID1)
+                foreach (var gridTypeId in GridTypeIds)
                 {
-                    SelectedEle1.Add(Doc.GetElement(id1)); //get grid types by id 
+                    GridTypes.Add(Doc.GetElement(gridTypeId)); //get grid types by id 
                 }
-                foreach (var id2 in TypeID2)
+                foreach (var levelTypeId in LevelTypeIds)
                 {
-                    SelectedEle2.Add(Doc.GetElement(id2)); //get level types by id	
+                    LevelTypes.Add(Doc.GetElement(levelTypeId)); //get level types by id	
                 }
 
-                AllSelectedEle.AddRange(SelectedEle1);
-                AllSelectedEle.AddRange(SelectedEle2);
+                AllTypes.AddRange(GridTypes);
+                AllTypes.AddRange(LevelTypes);
 
                 // Types already carrying the suffix are left alone, so repeated runs do not stack
                 // "_quasar2".
-                foreach (var ele in AllSelectedEle)
+                foreach (var ele in AllTypes)
                 {
                     if (!ele.LookupParameter("Type Name").AsString().Contains("_quasar2"))
                     {
@@ -234,7 +232,7 @@ namespace QuasarII
 
                 var filterRules = new List<FilterRule>();
 
-                var parameterId = AllSelectedEle.First().LookupParameter("Type Name").Id;
+                var parameterId = AllTypes.First().LookupParameter("Type Name").Id;
 
                 // The rule keeps elements whose type name does not end with "_quasar2", so only
                 // the renamed types escape the filter's visibility.
@@ -244,7 +242,7 @@ namespace QuasarII
                 var parameterFilter = new ElementParameterFilter(filterRules);
                 // The filter is scoped to the grid and level categories taken from the first grid
                 // and level.
-                var FinalFilter = ParameterFilterElement.Create(Doc, FilterName, Gid_Lev, parameterFilter);
+                var FinalFilter = ParameterFilterElement.Create(Doc, FilterName, GridLevelCategories, parameterFilter);
 
                 var NewOvr = new OverrideGraphicSettings();
 
@@ -257,9 +255,7 @@ namespace QuasarII
             TransactionManager.Instance.TransactionTaskDone();
 
             // The message is based on visual, which is the inverse of Hide.
-            var message = (visual ? "Unhid Grids & Levels." : "Hid Grids & Levels.");
-
-            return message;
+            return visual ? "Unhid Grids & Levels." : "Hid Grids & Levels.";
 
         }
     }
