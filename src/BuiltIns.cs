@@ -34,27 +34,27 @@ namespace QuasarII
         {
             // Every BuiltInParameter value is tried against the element for each requested name,
             // so cost grows with the enum size times the name count.
-            var build = new Dictionary<string, BuiltInParameter>();
+            var builtIns = new Dictionary<string, BuiltInParameter>();
             foreach (BuiltInParameter builtInParam in Enum.GetValues(typeof(BuiltInParameter)))
             {
                 foreach (var name in ParameterNames)
                 {
                     // get_Parameter returns null for parameters the element does not carry; the
                     // check keeps Definition from being read on null.
-                    if (Element.InternalElement.get_Parameter((BuiltInParameter)builtInParam) != null)
+                    if (Element.InternalElement.get_Parameter(builtInParam) != null)
                     {
-                        if (Element.InternalElement.get_Parameter((BuiltInParameter)builtInParam).Definition.Name == name)
+                        if (Element.InternalElement.get_Parameter(builtInParam).Definition.Name == name)
                         {
                             // A later enum value with the same display name overwrites an earlier
                             // one, so each name maps to the last match found.
-                            build[name] = builtInParam;
+                            builtIns[name] = builtInParam;
                         }
                     }
                 }
             }
 
             // Names that match no parameter on the element are simply absent from the result.
-            return build;
+            return builtIns;
         }
 
         /// <summary>
@@ -65,20 +65,18 @@ namespace QuasarII
         public static Dictionary<string, BuiltInCategory> GetBuiltInCategory(List<Revit.Elements.Category> categories)
         {
             var enums = new Dictionary<string, BuiltInCategory>();
-            var TypeList = new List<string>();
             // Each enum value is turned into an ElementId and its integer compared with the
             // category Id, so only categories backed by a built-in enum are returned.
-            foreach (BuiltInCategory builtInParam in Enum.GetValues(typeof(BuiltInCategory)))
+            foreach (BuiltInCategory builtInCategory in Enum.GetValues(typeof(BuiltInCategory)))
             {
-                var converted = builtInParam;
-                ElementId ID = new ElementId(converted);
+                ElementId ID = new ElementId(builtInCategory);
                 foreach (var cat in categories)
                 {
                     if (cat.Id == ID.IntegerValue)
                     {
                         // Keyed by category name, so two input categories sharing a name keep only
                         // the last enum written.
-                        enums[cat.Name] = converted;
+                        enums[cat.Name] = builtInCategory;
                     }
 
                     else

@@ -40,11 +40,9 @@ namespace QuasarII
                     .ToElements();
 
             // Each linked element is wrapped as a Dynamo element.
-            List<Element> elements = collector
+            return collector
                 .Select<Autodesk.Revit.DB.Element, Element>(x => x.ToDSType(true))
                 .ToList();
-
-            return elements;
         }
 
     }
