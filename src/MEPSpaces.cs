@@ -32,9 +32,9 @@ namespace QuasarII
             SpaceSet spaceSet = zone.Spaces;
             // Every space in the zone is wrapped in turn, so the result follows the zone's own
             // order.
-            foreach (Space i in spaceSet)
+            foreach (Space space in spaceSet)
             {
-                Elements.Add(i.ToDSType(true));
+                Elements.Add(space.ToDSType(true));
             }
             return Elements;
         }
@@ -48,7 +48,7 @@ namespace QuasarII
         public static List<Element> CenterSpace(List<Element> Spaces)
         {
             Document doc = DocumentManager.Instance.CurrentDBDocument;
-            List<Element> copied = new List<Element>();
+            List<Element> moved = new List<Element>();
             // Only spaces passing the checker are processed; null entries are still skipped below.
             var spaces = UtilsFunctions.SpaceQualChecker(Spaces);
             TransactionManager.Instance.EnsureInTransaction(doc);
@@ -81,20 +81,20 @@ namespace QuasarII
 
                         if (geoSol != null)
                         {
-                            XYZ sol = geoSol.ComputeCentroid();
+                            XYZ centroid = geoSol.ComputeCentroid();
                             // X and Y are the offset from the location to the centroid; centring is
                             // in plan, so Z stays.
-                            XYZ moveVector = new XYZ(sol.X - basePt.X, sol.Y - basePt.Y, 0);
+                            XYZ moveVector = new XYZ(centroid.X - basePt.X, centroid.Y - basePt.Y, 0);
                             space.Location.Move(moveVector);
 
-                            copied.Add(space.ToDSType(true));
+                            moved.Add(space.ToDSType(true));
                         }
                     }
 
                 }
             }
             TransactionManager.Instance.TransactionTaskDone();
-            return copied;
+            return moved;
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace QuasarII
         [NodeCategory("Actions")]
         public static List<Element> SpaceTagToSpace(Element view, List<Element> SpaceTags)
         {
-            List<Element> copied = new List<Element>();
+            List<Element> moved = new List<Element>();
             Document doc = DocumentManager.Instance.CurrentDBDocument;
 
             ElementCategoryFilter spaceTagCategoryFilter = new ElementCategoryFilter(BuiltInCategory.OST_MEPSpaceTags);
@@ -118,24 +118,24 @@ namespace QuasarII
             TransactionManager.Instance.EnsureInTransaction(doc);
             // The cast assumes every collected tag is a SpaceTag, which the category filter is
             // meant to ensure.
-            foreach (SpaceTag i in elements)
+            foreach (SpaceTag tag in elements)
             {
-                if (i.Space != null && view.InternalElement.Id == i.View.Id && SpaceTags.Any(t => t.InternalElement.Id == i.Id))
+                if (tag.Space != null && view.InternalElement.Id == tag.View.Id && SpaceTags.Any(t => t.InternalElement.Id == tag.Id))
                 {
-                    LocationPoint SpaceTagLocation = i.Location as LocationPoint;
-                    LocationPoint SpaceLocation = i.Space.Location as LocationPoint;
+                    LocationPoint SpaceTagLocation = tag.Location as LocationPoint;
+                    LocationPoint SpaceLocation = tag.Space.Location as LocationPoint;
 
                     // Moving by the difference puts the tag point exactly on the space location
                     // point.
                     XYZ moveVector = SpaceLocation.Point - SpaceTagLocation.Point;
-                    i.Location.Move(moveVector);
+                    tag.Location.Move(moveVector);
 
-                    copied.Add(i.ToDSType(true));
+                    moved.Add(tag.ToDSType(true));
                 }
             }
 
             TransactionManager.Instance.TransactionTaskDone();
-            return copied;
+            return moved;
 
         }
 
@@ -147,7 +147,7 @@ namespace QuasarII
         [NodeCategory("Actions")]
         public static List<Element> SpaceNameNumbering(List<Element> Spaces)
         {
-            List<Element> copied = new List<Element>();
+            List<Element> renamed = new List<Element>();
             Document doc = DocumentManager.Instance.CurrentDBDocument;
             var SpacesCheck = UtilsFunctions.SpaceQualChecker(Spaces);
 
@@ -166,13 +166,13 @@ namespace QuasarII
                     space.Name = RmName;
                     space.Number = RmNum;
 
-                    copied.Add(space.ToDSType(true));
+                    renamed.Add(space.ToDSType(true));
                 }
             }
 
             TransactionManager.Instance.TransactionTaskDone();
 
-            return copied;
+            return renamed;
         }
     }
 }

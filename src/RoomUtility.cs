@@ -33,7 +33,7 @@ namespace QuasarII
         public static List<Revit.Elements.Room> CenterRoom(List<Revit.Elements.Room> Rooms)
         {
             Document doc = DocumentManager.Instance.CurrentDBDocument;
-            List<Revit.Elements.Room> copied = new List<Revit.Elements.Room>();
+            List<Revit.Elements.Room> moved = new List<Revit.Elements.Room>();
             // Input rooms are checked and turned into native rooms before any change.
             List<Autodesk.Revit.DB.Architecture.Room> RoomIn = UtilsFunctions.RoomQualChecker(Rooms);
             TransactionManager.Instance.EnsureInTransaction(doc);
@@ -66,13 +66,13 @@ namespace QuasarII
                         if (geoSol != null)
                         {
                             // Calculate the centroid of the solid
-                            XYZ sol = geoSol.ComputeCentroid();
+                            XYZ centroid = geoSol.ComputeCentroid();
                             // X and Y move to the solid centroid; centring is in plan, so Z stays.
-                            XYZ moveVector = new XYZ(sol.X - basePt.X, sol.Y - basePt.Y, 0);
+                            XYZ moveVector = new XYZ(centroid.X - basePt.X, centroid.Y - basePt.Y, 0);
                             room.Location.Move(moveVector);
 
                             // Only rooms actually moved are returned.
-                            copied.Add(room.ToDSType(true) as Revit.Elements.Room);
+                            moved.Add(room.ToDSType(true) as Revit.Elements.Room);
                         }
                     }
                 }
@@ -81,7 +81,7 @@ namespace QuasarII
 
             TransactionManager.Instance.TransactionTaskDone();
 
-            return copied;
+            return moved;
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace QuasarII
         [NodeCategory("Actions")]
         public static List<Element> RoomTagToRoom(Element view, List<Element> RoomTags)
         {
-            List<Element> copied = new List<Element>();
+            List<Element> moved = new List<Element>();
             Document doc = DocumentManager.Instance.CurrentDBDocument;
 
             ElementCategoryFilter RoomTagCategoryFilter = new ElementCategoryFilter(BuiltInCategory.OST_RoomTags);
@@ -102,25 +102,25 @@ namespace QuasarII
             List<Autodesk.Revit.DB.Element> elements = collector.WherePasses(RoomTagCategoryFilter).ToList<Autodesk.Revit.DB.Element>();
 
             TransactionManager.Instance.EnsureInTransaction(doc);
-            foreach (RoomTag i in elements)
+            foreach (RoomTag tag in elements)
             {
                 // Tags whose room is gone, whose view differs from the input view, or that are not
                 // in the input list are skipped.
-                if (i.Room != null && view.InternalElement.Id == i.View.Id && RoomTags.Any(t => t.InternalElement.Id == i.Id))
+                if (tag.Room != null && view.InternalElement.Id == tag.View.Id && RoomTags.Any(t => t.InternalElement.Id == tag.Id))
                 {
-                    LocationPoint RoomTagLocation = i.Location as LocationPoint;
-                    LocationPoint RoomLocation = i.Room.Location as LocationPoint;
+                    LocationPoint RoomTagLocation = tag.Location as LocationPoint;
+                    LocationPoint RoomLocation = tag.Room.Location as LocationPoint;
 
                     // The tag is moved onto the room's location point, not the geometric centre.
                     XYZ moveVector = RoomLocation.Point - RoomTagLocation.Point;
-                    i.Location.Move(moveVector);
+                    tag.Location.Move(moveVector);
 
-                    copied.Add(i.ToDSType(true));
+                    moved.Add(tag.ToDSType(true));
                 }
             }
 
             TransactionManager.Instance.TransactionTaskDone();
-            return copied;
+            return moved;
 
         }
 
@@ -148,10 +148,9 @@ namespace QuasarII
             foreach (var room in rooms)
             {
                 var segments = room.GetBoundarySegments(new SpatialElementBoundaryOptions());
-                var locationIsNull = room.Location;
                 var dsRoom = room.ToDSType(true);
                 // A room with no location has never been placed.
-                if (locationIsNull == null)
+                if (room.Location == null)
                 {
                     unplacedRooms.Add(dsRoom);
                 }
