@@ -113,11 +113,11 @@ namespace QuasarII
         public List<CurveLoop> RoomGeoToCurveLoop(Autodesk.Revit.DB.Architecture.Room room)
         {
             // Only the first geometry object is read, and it is assumed to be a Solid.
-            GeometryElement geCurves = room.get_Geometry(new Autodesk.Revit.DB.Options());
-            System.Collections.Generic.IEnumerator<GeometryObject> Geos = geCurves.GetEnumerator();
+            GeometryElement geometry = room.get_Geometry(new Autodesk.Revit.DB.Options());
+            System.Collections.Generic.IEnumerator<GeometryObject> geometryObjects = geometry.GetEnumerator();
 
-            Geos.MoveNext();
-            Solid solid = Geos.Current as Solid;
+            geometryObjects.MoveNext();
+            Solid solid = geometryObjects.Current as Solid;
             
             FaceArray faceArray = solid.Faces;
             int counter = 0;
@@ -146,7 +146,7 @@ namespace QuasarII
         {
             Document doc = DocumentManager.Instance.CurrentDBDocument;
             Dictionary<ElementId, ElementId> levelViewDict = new Dictionary<ElementId, ElementId>();
-            List<View> views = new List<View>();
+            List<View> planViews = new List<View>();
 
             // Levels are taken in collector order, and each one receives the first qualifying plan
             // view of that level.
@@ -154,12 +154,12 @@ namespace QuasarII
                 .OfClass(typeof(Autodesk.Revit.DB.Level))
                 .ToList();
 
-            List<View> LevelViews = new FilteredElementCollector(doc)
+            List<View> allViews = new FilteredElementCollector(doc)
                 .OfClass(typeof(View))
                 .Cast<View>()
                 .ToList();
 
-            foreach (View v in LevelViews)
+            foreach (View v in allViews)
             {
                 // Templates are skipped, leaving only floor, ceiling and structural plans as
                 // candidates.
@@ -167,13 +167,13 @@ namespace QuasarII
                 {
                     if (v.ViewType == ViewType.FloorPlan || v.ViewType == ViewType.CeilingPlan || v.ViewType == ViewType.EngineeringPlan)
                     {
-                        views.Add(v);
+                        planViews.Add(v);
                     }
                 }
             }
             foreach (Autodesk.Revit.DB.Element lvl in levels)
             {
-                foreach (View view in views)
+                foreach (View view in planViews)
                 {
                     // The break after the first assignment keeps the first plan view of the level,
                     // and a level is left out entirely when it has no plan view.
@@ -228,8 +228,7 @@ namespace QuasarII
 
             // Only Min and Max are copied, so the new box takes a default Transform instead of the
             // source's transform.
-            BoundingBoxXYZ newBbox = new BoundingBoxXYZ() { Min = new XYZ(xmin, ymin, zmin), Max = new XYZ(xmax, ymax, zmax) };
-            return newBbox;
+            return new BoundingBoxXYZ() { Min = new XYZ(xmin, ymin, zmin), Max = new XYZ(xmax, ymax, zmax) };
         }
 
         /// <summary>
@@ -290,8 +289,7 @@ namespace QuasarII
         public static Autodesk.Revit.DB.Architecture.Room GetRvtTypeRoom(Room room)
         {
             // The direct cast throws InvalidCastException if the wrapped element is not a Room.
-            Autodesk.Revit.DB.Architecture.Room room1 = (Autodesk.Revit.DB.Architecture.Room)room.InternalElement;
-            return room1;
+            return (Autodesk.Revit.DB.Architecture.Room)room.InternalElement;
         }
     }
 }

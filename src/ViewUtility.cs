@@ -206,10 +206,9 @@ namespace QuasarII
                 // being a LocationPoint.
                 LocationPoint lp = qualRoom.Location as LocationPoint;
                 XYZ centerPt = lp.Point;
-                int scale = Scale;
                 // The marker is placed at the room's location point, which is not necessarily the
                 // centre of its bounding box.
-                ElevationMarker marker = ElevationMarker.CreateElevationMarker(doc, vft.Id, centerPt, scale);
+                ElevationMarker marker = ElevationMarker.CreateElevationMarker(doc, vft.Id, centerPt, Scale);
 
                 BoundingBoxXYZ roomBbox = UtilsFunctions.CreateBoundingBox(qualRoom.get_BoundingBox(null), Offset / UtilsFunctions.DocUnitDivider());
                 // LookupParameter finds parameters by their display name, so a project in another
@@ -217,12 +216,12 @@ namespace QuasarII
                 string roomName = string.Format("{0}_{1}", qualRoom.LookupParameter("Number").AsString(), qualRoom.LookupParameter("Name").AsString());
                 // The loops come back ordered left, back, right, front, and that list position
                 // becomes the marker slot index below.
-                List<CurveLoop> _ccLoop = UtilsFunctions.BBoxToCurveLoop(roomBbox);
-                foreach (CurveLoop ccLoop in _ccLoop)
+                List<CurveLoop> ccLoops = UtilsFunctions.BBoxToCurveLoop(roomBbox);
+                foreach (CurveLoop ccLoop in ccLoops)
                 {
                     // IndexOf runs a linear search on each pass; it gives 0-3 only because the
                     // four loops are distinct objects.
-                    int index = _ccLoop.IndexOf(ccLoop);
+                    int index = ccLoops.IndexOf(ccLoop);
                     // GetLevelView rebuilds its dictionary with two collectors on every side, and
                     // the indexer throws when the room's level has no plan view.
                     ElementId lvlId = UtilsFunctions.GetLevelView()[qualRoom.Level.Id];
